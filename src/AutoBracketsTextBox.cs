@@ -32,9 +32,9 @@ namespace AutoBracketsTextBox
         {
             base.OnKeyDown(e);
 
-            // At least two characters are needed because the characters on both sides of the caret
-            // are read.
-            if (e.KeyCode == Keys.Back && this.Text.Length > 1 && this.SelectedText == String.Empty)
+            // At least two characters, and one before the caret, are needed because the characters
+            // on both sides of the caret are read.
+            if (e.KeyCode == Keys.Back && this.Text.Length > 1 && this.SelectionStart > 0 && this.SelectedText == String.Empty)
             {
                 // Saved because the Select calls below move the caret.
                 int currentCaretPostion = this.SelectionStart;
@@ -49,7 +49,7 @@ namespace AutoBracketsTextBox
                 // A quick filter before the pair scan below.
                 if (BracketsList.Contains(firstChar) && BracketsList.Contains(secondChar))
                 {
-                    for (int i = 0; i < BracketsList.Length - 1; i++ )
+                    for (int i = 0; i < BracketsList.Length - 1; i += 2)
                     {
                         if (BracketsList[i] == firstChar && BracketsList[i + 1] == secondChar)
                         {
@@ -93,7 +93,7 @@ namespace AutoBracketsTextBox
                             // The typed key is suppressed because the opener has already been
                             // written.
                             e.Handled = true;
-                            this.SelectionStart = currentCaretPostion + selectedTextLenght + 1;
+                            this.Select(currentCaretPostion + selectedTextLenght + 1, 0);
 
                         }
                         else
