@@ -83,8 +83,8 @@ namespace AutoBracketsTextBox
                         if (this.SelectedText != String.Empty)
                         {
                             // enclosed the selectedText  within the select braces ( 2 char whether it's "{} ,[], or ())
-                            temp = this.BracketsList[counter].ToString();
-                            closeBrace = this.BracketsList[counter + 1].ToString();
+                            temp = this.BracketsList[counter];
+                            closeBrace = this.BracketsList[counter + 1];
                             int selectedTextLenght = this.SelectedText.Length;
 
                             // Example: "abc" selected at 5 becomes "(abc)", and the caret goes to
@@ -98,8 +98,8 @@ namespace AutoBracketsTextBox
                         }
                         else
                         {
-                            temp = this.BracketsList[counter].ToString();
-                            closeBrace = this.BracketsList[counter + 1].ToString();
+                            temp = this.BracketsList[counter];
+                            closeBrace = this.BracketsList[counter + 1];
                             this.Text = this.Text.Insert(currentCaretPostion, temp + closeBrace);
                             // The caret lands between the pair, e.g. "()" inserted at 4 puts the
                             // caret at 5.
